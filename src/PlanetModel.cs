@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlanetModel : MonoBehaviour
+{
+    public bool isColonized;
+}

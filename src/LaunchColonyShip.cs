@@ -104,7 +104,7 @@ public class LaunchColonyShip : MonoBehaviour
     {
 
         carrierAnim.GetComponent<Transport>().ColonizePlanet();
-        ColonyShip colship = new ColonyShip();
+        ColonyShip colship = new GameObject().AddComponent<ColonyShip>();
         amountColony--;
         // The count is clamped at zero and the label turns red once no colonies are left.
         if (amountColony <= 0)

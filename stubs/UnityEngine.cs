@@ -203,7 +203,6 @@ namespace UnityEngine
         }
     }
 
-    // A box of the given size around the object's position.
     public class Collider : Component
     {
         public Vector3 size = new Vector3(1, 1, 1);

@@ -124,4 +124,20 @@ public class GameTests
         frames(0.4f);
         Assert.Single(carriers);
     }
+
+    [Fact]
+    public void LaunchedShipColonizesThePlanetAfterFiveSeconds()
+    {
+        PlanetModel planet = GameObject.Find("PlanetGenerator").GetComponent<PlanetModel>();
+        GameObject.Find("launchButton").GetComponent<LaunchColonyShip>().setActive();
+        touch("Hand1", "launchButton", 1);
+        frames(0.1f);
+        touch("Hand1", null, 0);
+        frames(4.9f);
+        Assert.False(planet.isColonized);
+        Assert.Equal(1, count("New Game Object"));
+        frames(0.3f);
+        Assert.True(planet.isColonized);
+        Assert.Equal(0, count("New Game Object"));
+    }
 }

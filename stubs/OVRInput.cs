@@ -6,13 +6,6 @@ public static class OVRInput
 
     static readonly float[] axes = new float[2];
 
-    public static void Set(Axis1D axis, float value)
-    {
-        axes[(int)axis] = value;
-    }
-
-    public static float Get(Axis1D axis)
-    {
-        return axes[(int)axis];
-    }
+    public static void Set(Axis1D axis, float value) { axes[(int)axis] = value; }
+    public static float Get(Axis1D axis) { return axes[(int)axis]; }
 }

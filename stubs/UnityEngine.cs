@@ -191,7 +191,6 @@ namespace UnityEngine
     public record struct Color(float r, float g, float b, float a)
     {
         public static readonly Color white = new Color(1, 1, 1, 1), green = new Color(0, 1, 0, 1), red = new Color(1, 0, 0, 1);
-        public override string ToString() { return $"RGBA({r}, {g}, {b}, {a})"; }
     }
 
     public record struct Bounds(Vector3 center, Vector3 size)

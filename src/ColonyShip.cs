@@ -15,7 +15,8 @@ public class ColonyShip : MonoBehaviour {
     void OnDestroy() {
         GameObject PlanetGenerator = GameObject.Find("PlanetGenerator");
         // Marks the planet colonized when this object is destroyed or the timer ends.
-        PlanetGenerator.GetComponent<PlanetModel>().isColonized = true;
+        if (PlanetGenerator != null)
+            PlanetGenerator.GetComponent<PlanetModel>().isColonized = true;
         Destroy(gameObject);
     }
     IEnumerator destroyShip() {

@@ -11,7 +11,7 @@ public class LaunchColonyShip : MonoBehaviour
     public GameObject Hand2;
     private Collider m_colliderHand1;
     private Collider m_colliderHand2;
-
+    int checking;
 
 
     /// <summary>
@@ -63,8 +63,6 @@ public class LaunchColonyShip : MonoBehaviour
                 print("inside");
                 GetComponent<Image>().color = Color.green;
 
-                // Unlike the build buttons, there is no once-per-pull check here, so ShipLaunch
-                // runs on every frame that the trigger is held.
                 if (OVRInput.Get(OVRInput.Axis1D.PrimaryIndexTrigger) < 0.8f && OVRInput.Get(OVRInput.Axis1D.SecondaryIndexTrigger) < 0.8f)
                 {
                    
@@ -72,14 +70,19 @@ public class LaunchColonyShip : MonoBehaviour
                 else
                 {
 
-                    print("colony ship should launch");
+                    // Once per touch, while a colony is left.
+                    if (checking == 0 && amountColony > 0)
+                    {
+                        print("colony ship should launch");
                     
-                    ShipLaunch();
-
+                        ShipLaunch();
+                    }
+                    checking += 1;
                 }
             }
             else
             {
+                checking = 0;
                 GetComponent<Image>().color = Color.white;
             }
 

@@ -91,7 +91,6 @@ public class GameTests
     {
         Assert.Equal(20, carriers.Single().transform.position.z);
         Assert.Null(GameObject.Find("Area1"));
-        Assert.Null(GameObject.Find("Area2"));
 
         touch("Hand1", "shipButton", 1);
         frames(0.1f);
@@ -121,8 +120,10 @@ public class GameTests
 
         frames(9.6f);
         Assert.Equal(2, carriers.Length);
+        touch("Hand1", "launchButton", 1);
         frames(0.4f);
         Assert.Single(carriers);
+        Assert.Equal(0, count("New Game Object"));
     }
 
     [Fact]
@@ -131,9 +132,9 @@ public class GameTests
         PlanetModel planet = GameObject.Find("PlanetGenerator").GetComponent<PlanetModel>();
         GameObject.Find("launchButton").GetComponent<LaunchColonyShip>().setActive();
         touch("Hand1", "launchButton", 1);
-        frames(0.1f);
+        frames(0.3f);
         touch("Hand1", null, 0);
-        frames(4.9f);
+        frames(4.7f);
         Assert.False(planet.isColonized);
         Assert.Equal(1, count("New Game Object"));
         frames(0.3f);

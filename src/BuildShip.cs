@@ -46,11 +46,11 @@ public class BuildShip : MonoBehaviour
                 if (checking == 0)
                 {
                     print("probe should launch");
-                    Vector3 p2 = new Vector3(5.683f, (float)(-3.03), 0.00f);
+                    Vector3 p2 = new Vector3(5.683f, -3.03f, 0.00f);
 
 
-                    GameObject OVR = Instantiate(prob, p2, Quaternion.identity) as GameObject;
-                    GameObject sat = Instantiate(satu, p2, Quaternion.identity) as GameObject;
+                    GameObject OVR = Instantiate(prob, p2, Quaternion.identity);
+                    GameObject sat = Instantiate(satu, p2, Quaternion.identity);
 
 
 

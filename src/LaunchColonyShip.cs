@@ -93,7 +93,7 @@ public class LaunchColonyShip : MonoBehaviour
         }
 
         // Refreshes the label every frame, even while the button is inactive.
-        colonyAmount.text = string.Empty + amountColony + " Colonies";
+        colonyAmount.text = amountColony + " Colonies";
 
 
     }
@@ -107,7 +107,7 @@ public class LaunchColonyShip : MonoBehaviour
     {
 
         carrierAnim.GetComponent<Transport>().ColonizePlanet();
-        ColonyShip colship = new GameObject().AddComponent<ColonyShip>();
+        new GameObject().AddComponent<ColonyShip>();
         amountColony--;
         // The count is clamped at zero and the label turns red once no colonies are left.
         if (amountColony <= 0)

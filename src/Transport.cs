@@ -21,7 +21,6 @@ public class Transport : MonoBehaviour {
     public void CreateCarrier() {
         newTransport = Instantiate(carrier, new Vector3(Area1.x, Area1.y, currentWarp), transform.localRotation);
         newTransport.name = "Carrier";
-        var animator = newTransport.GetComponent<Animator>();
         currentWarp = Random.Range(Area1.z, Area2.z);
     }
     /// <summary>

@@ -48,10 +48,10 @@ public class BuildProbe : MonoBehaviour
                 {
                     print("probe should launch");
                     Vector3 p2 = new Vector3(5.683f, -3.03f, 0.00f);
-                    GameObject OVR = Instantiate(prob, p2, Quaternion.identity);
+                    GameObject probe = Instantiate(prob, p2, Quaternion.identity);
                     GameObject sat = Instantiate(satu, p2, Quaternion.identity);
                     // Both spawned objects are removed after ten seconds.
-                    Destroy(OVR.gameObject, 10f);
+                    Destroy(probe.gameObject, 10f);
                     Destroy(sat.gameObject, 10f);
                     ProbeBuild();
                 }

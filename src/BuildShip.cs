@@ -49,12 +49,12 @@ public class BuildShip : MonoBehaviour
                     Vector3 p2 = new Vector3(5.683f, -3.03f, 0.00f);
 
 
-                    GameObject OVR = Instantiate(prob, p2, Quaternion.identity);
+                    GameObject probe = Instantiate(prob, p2, Quaternion.identity);
                     GameObject sat = Instantiate(satu, p2, Quaternion.identity);
 
 
 
-                    Destroy(OVR.gameObject, 10f);
+                    Destroy(probe.gameObject, 10f);
                     Destroy(sat.gameObject, 10f);
                     // Spawns the same two objects as the probe button before spending stock for a
                     // colony ship.

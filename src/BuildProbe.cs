@@ -70,11 +70,11 @@ public class BuildProbe : MonoBehaviour
     void ProbeBuild()
 
     {
-                GameObject planet = GameObject.Find("MainPlayer");
-                planet.GetComponent<Inventory>().addToProbes();
-                planet.GetComponent<Inventory>().removeFromBonds(5);
-                planet.GetComponent<Inventory>().removeFromMetals(1);
-                planet.GetComponent<Inventory>().removeFromElec(1);
+                GameObject player = GameObject.Find("MainPlayer");
+                player.GetComponent<Inventory>().addToProbes();
+                player.GetComponent<Inventory>().removeFromBonds(5);
+                player.GetComponent<Inventory>().removeFromMetals(1);
+                player.GetComponent<Inventory>().removeFromElec(1);
     }
     
 }

@@ -76,13 +76,13 @@ public class BuildShip : MonoBehaviour
     void ShipBuild()
 
     {
-                GameObject planet = GameObject.Find("MainPlayer");
-                planet.GetComponent<Inventory>().addToCships();
-                planet.GetComponent<Inventory>().removeFromBonds(10);
-                planet.GetComponent<Inventory>().removeFromMetals(2);
-                planet.GetComponent<Inventory>().removeFromElec(2);
-                planet.GetComponent<Inventory>().removeFromOrganics(2);
-                planet.GetComponent<Inventory>().removeFromPop(50);
+                GameObject player = GameObject.Find("MainPlayer");
+                player.GetComponent<Inventory>().addToCships();
+                player.GetComponent<Inventory>().removeFromBonds(10);
+                player.GetComponent<Inventory>().removeFromMetals(2);
+                player.GetComponent<Inventory>().removeFromElec(2);
+                player.GetComponent<Inventory>().removeFromOrganics(2);
+                player.GetComponent<Inventory>().removeFromPop(50);
                 // Relies on Start having found the "CarrierAnim" object first.
                 carrierAnim.GetComponent<Transport>().CreateCarrier();
     }
